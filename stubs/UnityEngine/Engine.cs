@@ -46,7 +46,7 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => button == 0 && buttonUp;
     }
 
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+    public enum DeviceType { Handheld, Desktop }
 
     public static class SystemInfo
     {
@@ -138,10 +138,10 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, mass = 1;
+        public float angularVelocity;
         public float rotation => transform.eulerAngles.z;
         public void MoveRotation(float angle) => transform.rotation = Quaternion.Euler(0, 0, angle);
-        public void AddForce(Vector2 force) => velocity += force * (Time.deltaTime / mass);
+        public void AddForce(Vector2 force) => velocity += force * Time.deltaTime;
     }
 
     /// <summary>An axis-aligned box around its object's position.</summary>

@@ -44,8 +44,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        public bool activeSelf { get; private set; } = true;
-        internal bool keep, pending;
+        internal bool activeSelf = true, keep, pending;
         internal List<Component> components = new List<Component>();
 
         public GameObject(string name, params Type[] types)

@@ -41,6 +41,8 @@ public class SkryptAsteroidy : MonoBehaviour {
     }
 
     public void ZmienWytrzymalosc(int zmiana) {
+        // Below zero it is already being destroyed at the frame's end, so a second hit changes nothing.
+        if (wytrzymalosc < 0) return;
         wytrzymalosc += zmiana;
         // Destruction happens only below zero, so hitting exactly zero leaves the asteroid alive.
         if (wytrzymalosc < 0) {

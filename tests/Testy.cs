@@ -250,13 +250,18 @@ public class Testy
         asteroida.ZmienWytrzymalosc(-40);
         Host.Run(0.02f);
         Assert.False(asteroida == null);
-        asteroida.ZmienWytrzymalosc(-1);
+        // Two shots hit it in the same frame: it breaks up once.
+        var p = asteroida.transform.position;
+        Wstaw(Object.FindObjectOfType<PunktStrzelania>().goShot, p.x, p.y);
+        Wstaw(Object.FindObjectOfType<PunktStrzelania>().goShot, p.x, p.y);
         Host.Run(0.02f);
         Assert.True(asteroida == null);
         Assert.Equal(2, Obiekty("MalaAsteroida(Clone)").Length);
+        Assert.Single(Obiekty("Wybuch(Clone)"));
         Assert.True(Pokazano("txtWynik text \"4\"") && Pokazano("MainCamera trigger trzesMniej"));
+        Assert.False(Pokazano("txtWynik text \"8\""));
+        Host.Run(1.02f);
         Assert.Matches(@"Wybuch\(Clone\) play wybuch pitch (0\.9|1\.[01])", wyjscie.ToString());
-        Host.Run(1);
         Assert.Empty(Obiekty("Wybuch(Clone)"));
     }
 

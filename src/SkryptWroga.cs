@@ -11,9 +11,8 @@ public class SkryptWroga : MonoBehaviour {
         if ((tGracz != null) & (podazajDoGracza)) {
             transform.position = Vector3.MoveTowards(transform.position, tGracz.position, szybkosc * Time.deltaTime);
 
-            // While following, the enemy faces the mouse, not the player; the +180 flips it to
-            // suit the sprite.
-            Vector3 dir = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
+            // While following, the enemy faces the player; the +180 flips it to suit the sprite.
+            Vector3 dir = tGracz.position - transform.position;
             dir.Normalize();
             float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.Euler(0, 0, angle + 180); // dostosowanie asteroidy

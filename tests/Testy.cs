@@ -273,10 +273,13 @@ public class Testy
         var wrog = Wstaw(Master.listaWrogow[0], 10, 5);
         var wrog3 = Wstaw(Master.listaWrogow[1], -10, 5);
         wrog3.GetComponent<SkryptWroga>().UstawGracza(Gracz);
+        Input.mousePosition = new Vector3(1280, 720, 0);
         Host.Run(1.6f);
         Assert.NotEqual(new Vector3(10, 5, 0), wrog.transform.position);
         var p = wrog3.transform.position;
         Assert.Equal(Math.Sqrt(125) - 2 * 1.6, Math.Sqrt(p.x * p.x + p.y * p.y), 2);
+        // The follower faces the ship, not the mouse, with the sprite's +180.
+        Assert.Equal(Mathf.Atan2(-p.y, -p.x) * Mathf.Rad2Deg + 180, wrog3.transform.eulerAngles.z, 1);
         Assert.Equal(4, Obiekty("StrzalWroga(Clone)").Length);
         var strzalWroga = Object.FindObjectOfType<StrzelanieWroga>().goShot;
         Object.Destroy(wrog3);

@@ -33,6 +33,10 @@ public class CNThrowableTouchpad : CNTouchpad
 	{
 		base.Update();
 
+		// While a finger steers the pad, TweakControl alone sets the values.
+		if (IsCurrentlyTweaking)
+			return;
+
 		// Below a squared length of 0.001 (a length of about 0.03) the values snap to zero,
 		// because repeated multiplication never reaches zero exactly.
 		if (CurrentAxisValues.sqrMagnitude <= 0.001f)

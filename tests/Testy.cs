@@ -197,8 +197,8 @@ public class Testy
         Host.Run(0.02f);
         Host.Lift();
         Host.Run(1);
-        // Half of the keys' push, dying away after the finger lifts: 0.1 x (0.9 + 0.81 + ... + 0.9^33, the last above the cutoff).
-        Assert.Equal(0.872, Gracz.GetComponent<Rigidbody2D>().velocity.x, 3);
+        // Half of the keys' push, whole while the finger drags, dying away after it lifts: 0.1 x (1 + 0.9 + ... + 0.9^33, the last above the cutoff).
+        Assert.Equal(0.972, Gracz.GetComponent<Rigidbody2D>().velocity.x, 3);
 
         ExecuteEvents.Execute("RuchGracza", "PointerDownLewo", null);
         Host.Run(0.5f);

@@ -35,7 +35,7 @@ public class GameMaster : MonoBehaviour {
 		//sprawdzenei czy skonczyly sie asteroidy
 		if( iloscWrogow == 0){
 			// -1 marks the level as ending. The end coroutine starts only once, and the frame
-			// counter stops until NowyPoziom resets the count.
+			// counter stops until NowyPoziom resets the count and the counter.
 			iloscWrogow = -1;
 			StartCoroutine( KoniecPoziomu() );
 		}
@@ -82,6 +82,7 @@ public class GameMaster : MonoBehaviour {
 
 		// For level 4 this is 6 asteroids plus 2 enemies, giving 8.
 		iloscWrogow = intPoziom + 2 + (intPoziom/2);
+		sprawdzajCoLiczbeklatek = 0;
 	}
 
 	/// <summary>

@@ -140,6 +140,15 @@ public class Testy
         Assert.Equal(4, Obiekty("DuzaAsteroida(Clone)").Length);
         Assert.Equal(3, Obiekty("Bonus(Clone)").Length);
         Assert.Single(Object.FindObjectsOfType<SkryptWroga>());
+
+        // Level 2 ends 150 frames into the counting: level 3 counts anew and does not end at once.
+        Host.Run(2.94f);
+        foreach (var a in Object.FindObjectsOfType<SkryptAsteroidy>())
+            a.ZmienWytrzymalosc(-100);
+        Host.Run(4.6f);
+        Assert.True(Pokazano("Level 2 completed"));
+        Assert.False(Pokazano("Level 3 completed"));
+        Assert.Single(Obiekty("DuzaAsteroida(Clone)"));
     }
 
     [Fact]

@@ -80,8 +80,8 @@ public class GameMaster : MonoBehaviour {
 			StartCoroutine( "SpawnWrogow", intPoziom/2 );
 		}
 
-		// For level 4 this is 6 asteroids plus 2 enemies, giving 8.
-		iloscWrogow = intPoziom + 2 + (intPoziom/2);
+		// For level 4 this is 6 asteroids plus 2 enemies, giving 8; level 3 has 5 asteroids alone.
+		iloscWrogow = intPoziom + 2 + (intPoziom % 2 == 0 ? intPoziom/2 : 0);
 		sprawdzajCoLiczbeklatek = 0;
 	}
 

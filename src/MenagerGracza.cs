@@ -43,6 +43,7 @@ public class MenagerGracza : MonoBehaviour {
 		tKamera.GetComponent<Animator>().SetTrigger("trzes");
 
 		GetComponent<Animator>().SetTrigger("wlaczTarcze");
+		StopCoroutine( "ieTarcza" );
 		StartCoroutine( "ieTarcza", 3.5f);
 
 		//utrata zyc
@@ -87,7 +88,7 @@ public class MenagerGracza : MonoBehaviour {
 		//jesli tarcza jest juz wlaczona to wyloacz i wlacz ponownie na czas 3 sek
 		if( wlaczonaTarcza == true ){
 			wlaczonaTarcza = false;
-			StartCoroutine( ieTarcza( 3f ) );
+			StartCoroutine( "ieTarcza", 3f );
 
 			yield break;
 		}

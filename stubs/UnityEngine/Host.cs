@@ -103,7 +103,7 @@ namespace UnityEngine
                 Physics();
             }
             Send("Update");
-            foreach (var c in coroutines.ToList())
+            foreach (var c in coroutines.ToList().Where(coroutines.Contains))
                 if (!c.owner.gameObject.activeInHierarchy)
                     coroutines.Remove(c);
                 else if (c.frame < frame && time + 1e-4 >= c.resumeAt && !Step(c))
@@ -184,13 +184,16 @@ namespace UnityEngine
             return g;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
         {
-            var c = new Coroutine { owner = owner, routine = routine };
+            var c = new Coroutine { owner = owner, routine = routine, name = name };
             if (Step(c))
                 coroutines.Add(c);
             return c;
         }
+
+        internal static void StopCoroutine(MonoBehaviour owner, string name) =>
+            coroutines.RemoveAll(c => c.owner == owner && c.name == name);
 
         // Runs the coroutine to its next yield; false when it has ended.
         static bool Step(Coroutine c)

@@ -158,13 +158,17 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
         public Coroutine StartCoroutine(string methodName, object value) =>
-            StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Host.Members).Invoke(this, new[] { value }));
+            Host.StartCoroutine(this, (IEnumerator)GetType().GetMethod(methodName, Host.Members).Invoke(this, new[] { value }), methodName);
+
+        // Stops the coroutines that StartCoroutine started by this name.
+        public void StopCoroutine(string methodName) => Host.StopCoroutine(this, methodName);
     }
 
     public class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string name;
         internal double resumeAt;
         internal int frame;
     }

@@ -35,7 +35,7 @@ public class GameMaster : MonoBehaviour {
 		//sprawdzenei czy skonczyly sie asteroidy
 		if( iloscWrogow == 0){
 			// -1 marks the level as ending. The end coroutine starts only once, and the frame
-			// counter stops until NowyPoziom resets the count and the counter.
+			// counter stops until NowyPoziom sets the new count and restarts it.
 			iloscWrogow = -1;
 			StartCoroutine( KoniecPoziomu() );
 		}

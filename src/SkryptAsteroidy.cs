@@ -41,7 +41,7 @@ public class SkryptAsteroidy : MonoBehaviour {
     }
 
     public void ZmienWytrzymalosc(int zmiana) {
-        // Below zero it is already being destroyed at the frame's end, so a second hit changes nothing.
+        // Below zero it is already destroyed at the frame's end; a second hit changes nothing.
         if (wytrzymalosc < 0) return;
         wytrzymalosc += zmiana;
         // Destruction happens only below zero, so hitting exactly zero leaves the asteroid alive.

@@ -164,7 +164,7 @@ public class GameMaster : MonoBehaviour {
 
 			ilosc -= 1;
 			int numer = Random.Range(0, listaWrogow.Count );
-			GameObject go = (GameObject) Instantiate( listaWrogow[numer], MiesceOdrodzenia(), Quaternion.identity );
+			GameObject go = Instantiate( listaWrogow[numer], MiesceOdrodzenia(), Quaternion.identity );
 			go.GetComponent<SkryptWroga>().UstawGracza(tGracz);
 			
 			yield return new WaitForSeconds(5f);

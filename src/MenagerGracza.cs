@@ -27,7 +27,7 @@ public class MenagerGracza : MonoBehaviour {
 	
 	public void ZmienWynik(int zmiana){
 		wynik = wynik + zmiana;
-		txtWynik.text = string.Empty + wynik;
+		txtWynik.text = wynik.ToString();
 
 		if( wynik > najlepszyWynik){
 			najlepszyWynik = wynik;

@@ -48,7 +48,7 @@ public class MenagerMuzyki : MonoBehaviour {
         while (true) {
             // The int overload of Random.Range excludes the maximum, so the index stays within the
             // list; the same track can repeat.
-            numerUtworu = Mathf.RoundToInt(Random.Range(0, listaUtworow.Count));
+            numerUtworu = Random.Range(0, listaUtworow.Count);
             GetComponent<AudioSource>().PlayOneShot(listaUtworow[numerUtworu]);
             // Waits for the whole clip before choosing the next one, because PlayOneShot does not
             // queue clips.

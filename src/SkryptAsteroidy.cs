@@ -66,7 +66,7 @@ public class SkryptAsteroidy : MonoBehaviour {
             while (iloscKawalkow > 0) {
                 iloscKawalkow--;
                 // The index falls from 0 to Count-1; an empty list throws an exception here.
-                int numer = Mathf.RoundToInt(Random.Range(0, listaMniejszychAsteroid.Count));
+                int numer = Random.Range(0, listaMniejszychAsteroid.Count);
 
                 float kat = 30; // kat o jaki maksymalnie bedzie sie roznic nowo zaspawniona asteroida od asteroidy rodzica
                 Vector3 rotacja = new Vector3(

@@ -244,7 +244,7 @@ public class Testy
         Object.FindObjectOfType<PunktStrzelania>().iloscStrzalow = 3;
         Input.mousePosition = new Vector3(640, 720, 0);
         Host.Run(0.3f);
-        var katy = Object.FindObjectsOfType<Strzal>().Select(s => Mathf.RoundToInt(s.transform.eulerAngles.z)).ToList();
+        var katy = Object.FindObjectsOfType<Strzal>().Select(s => (int)Math.Round(s.transform.eulerAngles.z)).ToList();
         Assert.Equal(new[] { 0, 345, 15 }, katy.Take(3));
     }
 

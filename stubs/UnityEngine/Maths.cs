@@ -85,7 +85,6 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static float Max(float a, float b) => Math.Max(a, b);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
     public struct Rect

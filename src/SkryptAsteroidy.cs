@@ -73,9 +73,8 @@ public class SkryptAsteroidy : MonoBehaviour {
                     0,
                     0,
                     Random.Range(transform.eulerAngles.z - kat, transform.eulerAngles.z + kat));
-                Quaternion quat = Quaternion.Euler(rotacja);
 
-                Instantiate(listaMniejszychAsteroid[numer], transform.position, quat);
+                Instantiate(listaMniejszychAsteroid[numer], transform.position, Quaternion.Euler(rotacja));
             }
         }
         // The score is one tenth of the starting durability; for example, 1000 gives 100.

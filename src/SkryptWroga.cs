@@ -53,7 +53,6 @@ public class SkryptWroga : MonoBehaviour {
     }
 
     void NowaRotacja() {
-        Vector3 rotacja = new Vector3(0, 0, Random.Range(0, 360));
-        transform.rotation = Quaternion.Euler(rotacja);
+        transform.rotation = Quaternion.Euler(0, 0, Random.Range(0, 360));
     }
 }

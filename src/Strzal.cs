@@ -22,8 +22,7 @@ public class Strzal : MonoBehaviour {
                     0,
                     Random.Range(transform.eulerAngles.z - kat, transform.eulerAngles.z + kat));
 
-                Quaternion quat = Quaternion.Euler(rotacja);
-                Instantiate(goRozprysk, transform.position, quat);
+                Instantiate(goRozprysk, transform.position, Quaternion.Euler(rotacja));
 
                 c.GetComponent<SkryptAsteroidy>().ZmienWytrzymalosc(-zadawaneObrazenia);
                 Destroy(gameObject);

@@ -41,10 +41,9 @@ public class CNTouchpad : CNAbstractController
 	
 	protected override void TweakControl(Vector2 touchPosition)
 	{
-		// This is the current world position. The delta is taken against the position stored on
-		// the previous call.
-		var posDelta = ParentCamera.ScreenToWorldPoint(touchPosition);
-		Vector3 movedData = posDelta - PreviousPosition;
+		// The delta is taken against the world position stored on the previous call.
+		var worldPosition = ParentCamera.ScreenToWorldPoint(touchPosition);
+		Vector3 movedData = worldPosition - PreviousPosition;
 
 		// Any nonzero move then has length 1. Unity's Normalize leaves a near-zero vector at zero.
 		if (IsAlwaysNormalized)
@@ -54,7 +53,7 @@ public class CNTouchpad : CNAbstractController
 		OnControllerMoved(movedData);
 
 		// Stored last, so the next call measures only the motion since this one.
-		PreviousPosition = posDelta;
+		PreviousPosition = worldPosition;
 	}
 
 	

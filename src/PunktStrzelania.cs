@@ -44,20 +44,20 @@ public class PunktStrzelania : MonoBehaviour {
 		if( autoFire == true && lastFire + intervalFire < Time.time ){
 			lastFire = Time.time;
 			
-			Vector3 oilerRotationShot = new Vector3( 0, 0, tGracz.eulerAngles.z + dodatkowaRotacjaZ );
+			Vector3 eulerRotationShot = new Vector3( 0, 0, tGracz.eulerAngles.z + dodatkowaRotacjaZ );
 			
-			Quaternion rotationShot = Quaternion.Euler( oilerRotationShot );
+			Quaternion rotationShot = Quaternion.Euler( eulerRotationShot );
 			
 			Instantiate( goShot, this.transform.position, rotationShot );
 			
 			// The side shots fly at -15 and +15 degrees: first 15 below the centre, then 30 up
 			// from there.
-			oilerRotationShot.z -= 15f;			
-			rotationShot = Quaternion.Euler( oilerRotationShot );			
+			eulerRotationShot.z -= 15f;			
+			rotationShot = Quaternion.Euler( eulerRotationShot );			
 			Instantiate( goShot, this.transform.position, rotationShot );
 			
-			oilerRotationShot.z += 30f;			
-			rotationShot = Quaternion.Euler( oilerRotationShot );			
+			eulerRotationShot.z += 30f;			
+			rotationShot = Quaternion.Euler( eulerRotationShot );			
 			Instantiate( goShot, this.transform.position, rotationShot );
 		}
 	}

@@ -32,21 +32,21 @@ public class StrzelanieWroga : MonoBehaviour {
     void CreateShoot3() {
         if ((lastFire + intervalFire) < Time.time) {
             lastFire = Time.time;
-            Vector3 awektor = new Vector3(0, 0, tWrog.eulerAngles.z + dodatkowaRotacjaZ);
-            Quaternion aquaternion = Quaternion.Euler(awektor);
-            Instantiate(goShot, transform.position, aquaternion);
+            Vector3 wektorRotacji = new Vector3(0, 0, tWrog.eulerAngles.z + dodatkowaRotacjaZ);
+            Quaternion rotacja = Quaternion.Euler(wektorRotacji);
+            Instantiate(goShot, transform.position, rotacja);
 
             // Side shots are at -15 and +15 from the center; the +30 undoes the -15 and adds
             // another 15.
-            awektor.z -= 15;
+            wektorRotacji.z -= 15;
 
-            aquaternion = Quaternion.Euler(awektor);
-            Instantiate(goShot, transform.position, aquaternion);
+            rotacja = Quaternion.Euler(wektorRotacji);
+            Instantiate(goShot, transform.position, rotacja);
 
-            awektor.z += 30;
+            wektorRotacji.z += 30;
 
-            aquaternion = Quaternion.Euler(awektor);
-            Instantiate(goShot, transform.position, aquaternion);
+            rotacja = Quaternion.Euler(wektorRotacji);
+            Instantiate(goShot, transform.position, rotacja);
         }
     }
 }

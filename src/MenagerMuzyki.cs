@@ -11,11 +11,11 @@ public class MenagerMuzyki : MonoBehaviour {
     /// Holds the first instance, which survives scene loads; later copies destroy themselves in
     /// Awake.
     /// </summary>
-    static MenagerMuzyki mm { get; set; }
+    static MenagerMuzyki instancja { get; set; }
 
     void Awake() {
-        if (mm == null) {
-            mm = this;
+        if (instancja == null) {
+            instancja = this;
             DontDestroyOnLoad(transform.gameObject);
         }
         else {

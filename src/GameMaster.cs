@@ -88,7 +88,7 @@ public class GameMaster : MonoBehaviour {
 	/// <summary>
 	/// Random point on one edge of a 36 by 22 unit rectangle centred on the origin.
 	/// </summary>
-	Vector3 MiesceOdrodzenia(){
+	Vector3 MiejsceOdrodzenia(){
 		float plansza_x = 18f;
 		float plansza_y = 11f;
 
@@ -152,7 +152,7 @@ public class GameMaster : MonoBehaviour {
 
 			ilosc -= 1;
 			int numer = Random.Range(0, listaAsteroid.Count );
-			Instantiate( listaAsteroid[numer], MiesceOdrodzenia(), Quaternion.identity );
+			Instantiate( listaAsteroid[numer], MiejsceOdrodzenia(), Quaternion.identity );
 			
 			yield return new WaitForSeconds(1f);
 		}
@@ -164,7 +164,7 @@ public class GameMaster : MonoBehaviour {
 
 			ilosc -= 1;
 			int numer = Random.Range(0, listaWrogow.Count );
-			GameObject go = Instantiate( listaWrogow[numer], MiesceOdrodzenia(), Quaternion.identity );
+			GameObject go = Instantiate( listaWrogow[numer], MiejsceOdrodzenia(), Quaternion.identity );
 			go.GetComponent<SkryptWroga>().UstawGracza(tGracz);
 			
 			yield return new WaitForSeconds(5f);
@@ -177,7 +177,7 @@ public class GameMaster : MonoBehaviour {
 			
 			ilosc -= 1;
 			int numer = Random.Range(0, listaBonusow.Count );
-			Instantiate( listaBonusow[numer], MiesceOdrodzenia(), Quaternion.identity );
+			Instantiate( listaBonusow[numer], MiejsceOdrodzenia(), Quaternion.identity );
 			
 			yield return new WaitForSeconds(5f);
 		}

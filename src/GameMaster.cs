@@ -18,7 +18,7 @@ public class GameMaster : MonoBehaviour {
 	public List<GameObject> listaBonusow;
 
 	public Image imgPauza;
-	bool pauzaRaz = false;
+	bool wlaczonaPauza = false;
 
 	int intPoziom = 0;
 
@@ -57,13 +57,13 @@ public class GameMaster : MonoBehaviour {
 		// A timeScale of 0 also freezes every WaitForSeconds in the spawn and level coroutines.
 		// Update keeps running, so only Escape can unpause.
 		if( Input.GetKeyDown(KeyCode.Escape) && imgPauza != null ){
-			if( pauzaRaz == true ){
-				pauzaRaz = false;
+			if( wlaczonaPauza == true ){
+				wlaczonaPauza = false;
 				Time.timeScale = 1;
 				imgPauza.gameObject.SetActive( false );
 			}
 			else{
-				pauzaRaz = true;
+				wlaczonaPauza = true;
 				Time.timeScale = 0;
 				imgPauza.gameObject.SetActive( true );
 			}

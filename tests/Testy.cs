@@ -1,5 +1,5 @@
-// One short test for each job of shared/JOBS.md, through the scenes that the start builds, then the
-// rules that the jobs rest on.
+// One short test for each thing the game does for a player, through the scenes that the start
+// builds, then the rules that those rest on.
 using System;
 using System.IO;
 using System.Linq;

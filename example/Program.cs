@@ -12,38 +12,38 @@ Host.Start("ladowanie");
 string line;
 while (!Host.quit && (line = Console.ReadLine()) != null)
 {
-    var a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+    var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
     try
     {
-        switch (a.FirstOrDefault())
+        switch (words.FirstOrDefault())
         {
             case null:
                 break;
             case "wait":
-                Host.Run(float.Parse(a[1]));
+                Host.Run(float.Parse(words[1]));
                 break;
             case "key":
-                Host.Key(Enum.Parse<KeyCode>(a[1]));
+                Host.Key(Enum.Parse<KeyCode>(words[1]));
                 break;
             case "axis":
-                Host.Axis(a[1], float.Parse(a[2]));
+                Host.Axis(words[1], float.Parse(words[2]));
                 break;
             case "mouse":
-                Input.mousePosition = new Vector3(float.Parse(a[1]), float.Parse(a[2]), 0);
+                Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
                 break;
             case "press":
             case "release":
-                Host.Press(a[0] == "press");
+                Host.Press(words[0] == "press");
                 break;
             case "touch":
-                Host.Touch(new Vector2(float.Parse(a[1]), float.Parse(a[2])));
+                Host.Touch(new Vector2(float.Parse(words[1]), float.Parse(words[2])));
                 break;
             case "lift":
                 Host.Lift();
                 break;
             case "click":
-                var target = a[1].Split('.');
-                if (target.Length != 2 || !ExecuteEvents.Execute(target[0], target[1], a.ElementAtOrDefault(2)))
+                var target = words[1].Split('.');
+                if (target.Length != 2 || !ExecuteEvents.Execute(target[0], target[1], words.ElementAtOrDefault(2)))
                     Console.WriteLine($"Nothing to click: no active {target[0]} with a method {target.ElementAtOrDefault(1)}");
                 break;
             case "show":
@@ -51,7 +51,7 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
                     Console.WriteLine($"{g.name} {g.transform.position.x:0.00} {g.transform.position.y:0.00} {g.transform.eulerAngles.z:0}");
                 break;
             default:
-                Console.WriteLine($"Unknown command: {a[0]}");
+                Console.WriteLine($"Unknown command: {words[0]}");
                 break;
         }
     }

@@ -93,9 +93,9 @@ public static class Sceny
         Zderzacz(tarcza, 3, 3, true);
         tarcza.SetActive(false);
 
-        var gameMaster = Dodaj<AudioSource>("GameMaster");
-        gameMaster.clip = Klip("nowyPoziom", 2);
-        var master = gameMaster.gameObject.AddComponent<GameMaster>();
+        var dzwiekPoziomu = Dodaj<AudioSource>("GameMaster");
+        dzwiekPoziomu.clip = Klip("nowyPoziom", 2);
+        var master = dzwiekPoziomu.gameObject.AddComponent<GameMaster>();
         master.tGracz = gracz.transform;
         master.listaAsteroid = new List<GameObject> { duza.gameObject };
         master.listaWrogow = wrogowie;

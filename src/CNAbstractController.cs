@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -26,16 +25,6 @@ public abstract class CNAbstractController : MonoBehaviour
 	/// Is a captured finger steering the control?
 	/// </summary>
 	public bool IsCurrentlyTweaking { get; protected set; }
-
-	/// <summary>
-	/// Raised with the new axis values each time the control moves.
-	/// </summary>
-	public event Action<Vector2> ControllerMovedEvent;
-
-	/// <summary>
-	/// Raised when the captured finger lifts.
-	/// </summary>
-	public event Action FingerLiftedEvent;
 
 	[SerializeField] private Camera _parentCamera;
 	private int _capturedFingerId;
@@ -105,15 +94,9 @@ public abstract class CNAbstractController : MonoBehaviour
 		OnFingerLifted();
 	}
 
-	protected void OnControllerMoved(Vector2 input)
-	{
-		if (ControllerMovedEvent != null)
-			ControllerMovedEvent(input);
-	}
+	// Where a control would tell listeners that it moved or that its finger lifted; nothing in the
+	// game listens, as RuchGracza reads GetAxis each frame.
+	protected void OnControllerMoved(Vector2 input) { }
 
-	protected void OnFingerLifted()
-	{
-		if (FingerLiftedEvent != null)
-			FingerLiftedEvent();
-	}
+	protected void OnFingerLifted() { }
 }
